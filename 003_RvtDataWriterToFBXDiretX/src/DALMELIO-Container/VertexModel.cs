@@ -14,11 +14,11 @@ namespace CalneRia
      */
     public class VMFace : VMPartBase
     {
-        public List<Point3D> vertices = null;                   ///< Vertices that are in face
+        public List<Point3D> vertices = new List<Point3D>();  ///< Vertices that are in face
         public List<VMUVPoint> uvList = null;                 ///< Uv coordinates of vertices
-        public List<int> indices = null;                        ///< Vertices indices
-        public List<int> normalIndices = null;                  ///< Indices of normals
-        public List<Point3D> normals = null;                    ///< Normals
+        public List<int> indices = new List<int>();           ///< Vertices indices
+        public List<int> normalIndices = new List<int>();     ///< Indices of normals
+        public List<Point3D> normals = new List<Point3D>();   ///< Normals
         public int materialIndex = -1;                          ///< Material index
         public VMMaterial faceMaterial = null;                ///< Face material
 

@@ -103,6 +103,9 @@ namespace VMModelContainer
 
         public BaseCamera(Point3D cameraPosition, Point3D TargetPoint, Vector3D upVector)
         {
+            this.cameraPosition = cameraPosition;
+            this.targetPoint = TargetPoint;
+            this.upVector = upVector;
         }
         [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
 

@@ -121,6 +121,18 @@ namespace CalneRia
         private bool isSameMaterial;
         private bool marged;
         private bool hasTexture;
+
+        public VMPart() : this("")
+        {
+        }
+
+        public VMPart(string partName)
+        {
+            this.partName = partName;
+            faceList = new List<VMFace>();
+            isSameMaterial = true;
+        }
+
         // Face追加⇒形状をひとつにまとめるための準備
         public void AddFace(VMFace face)
         {
