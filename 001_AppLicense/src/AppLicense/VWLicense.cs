@@ -252,6 +252,7 @@ namespace VWChecker
                           {
                               string tra = DateTime.Now.ToString() + "device_id_licensekey_separator" + No_Of_Days;
                               dn.VTLqHKVy2(registryPath, VMStringCipher.Encrypt(tra, "device_id_licensekey_separator"));
+                              No_of_Days = No_Of_Days;
                               licenseKey = licenseType.Trial;
                               issigned = true;
                           }

@@ -77,83 +77,83 @@ namespace CommonFiles
         {
             switch (ComputeNameHash(productName))
             {
-                case 1276966218:
+                case 855958289:
                     if (productName == "AutoCAD Architecture")
                         return "AutoCAD_Architecture";
                     break;
-                case 2510984109:
+                case 4015877072:
                     if (productName == "AutoCAD Raster Plus 3D")
                         return "AutoCAD_Raster_Design_Plus_3D";
                     break;
-                case 2614111673:
+                case 2705194001:
                     if (productName == "AutoCAD Mechanical")
                         return "Fabrication_Checkers_for_AutoCAD_Mec";
                     break;
-                case 3833892728:
+                case 1793207068:
                     if (productName == "AutoCAD MEP")
                         return "CheckoutTools_for_AutoCAD_MEP";
                     break;
-                case 2136703455:
+                case 3715585470:
                     if (productName == "Mechanical Desktop")
                         return "CheckoutTools_for_Mechanical_Desktop_6";
                     break;
-                case 3443877792:
+                case 2180274565:
                     if (productName == "Vault Publisher for AutoCAD Electrical")
                         return "JobBox_Export_Plugin_for_AutoCAD_Ele";
                     break;
-                case 3114188301:
+                case 1564145532:
                     if (productName == "Inventor")
                         return "Inventor";
                     break;
-                case 4123461010:
+                case 3083639788:
                     if (productName == "AutoCAD Electrical")
                         return "AutoCAD_Electrical";
                     break;
 
-                case 2304610349:
+                case 1623119819:
                     if (productName == "CADmep for AutoCAD MEP")
                         return "Converter_for_AutoCAD_MEP";
                     break;
-                case 2465546541:
+                case 326793485:
                     if (productName == "ACAD to Alias Converter")
                         return "ACAD_to_Alias_Converter";
                     break;
-                case 2262940990:
+                case 3959363609:
                     if (productName == (string)ResolveString(740))
                         return (string)ResolveString(8326);
                     break;
 
-                case 2761990751:
+                case 731055200:
                     if (productName == "Inventor Publisher for AutoCAD Electrical")
                         return "JobBox_Export_Plugin_for_AutoCAD_Ele";
                     break;
 
-                case 1159492675:
+                case 2171578594:
                     if (productName == "MEP 21")
                         return "Autodesk_CheckoutTools_for_AutoCAD_MEP_2021";
                     break;
-                case 659558200:
+                case 881995783:
                     if (productName == "Publisher Facilities Management")
                         return "qteam_sapphire_admin_n20878909x0x74818";
                     break;
-                case 111637657:
+                case 442623965:
                     if (productName == "Export to ArcGIS")
                         return "qteam_sapphire_admin_n20878913x0x24527";
                     break;
-                case 18075193:
+                case 2302304263:
                     if (productName == "DWF Publisher For Fusion 101")
                         return "DWF_Publisher_For_Fusion_2013_0_3090";
                     break;
-                case 1941861549:
+                case 3279872110:
                     if (productName == "qteam_sapphire_import_n57054141x0x43391")
                         return "qteam_sapphire_import_n57054141x0x43391";
                     break;
-                case 3176617779:
+                case 2581798349:
                     if (productName == "Sapphire Connect - Vault Server")
                         return "qteam_sapphire_import_n591928x53xx3xx0";
                     break;
 
-                case 2177741822:
+                case 474769231:
                     if (productName == "Sapphire Connect Web")
                         return "qteam_sapphire_import_n591928x53xx3xx0";
                     break;
