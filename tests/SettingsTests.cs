@@ -26,6 +26,12 @@ public class SettingsTests
 
     [Theory]
     [InlineData("INCHES", 0.393701)]
+    [InlineData("METERS", 0.01)]
+    [InlineData("DECIMETERS", 0.1)]
+    [InlineData("MILIMITERS", 10d)]
+    [InlineData("MICROMETERS", 10000d)]
+    [InlineData("NANOMETERS", 10000000d)]
+    [InlineData("THOUSEC", 393.70079)]
     [InlineData("FURLONGS", 1d)]
     public void UnitFactorComesFromTheNamedUnit(string unit, double factor)
     {

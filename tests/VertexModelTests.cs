@@ -17,10 +17,11 @@ public class VertexModelTests
 
     static VMFace Face(VMMaterial material, params double[] xyz)
     {
-        VMFace face = new VMFace { faceMaterial = material };
+        VMFace face = new VMFace { faceMaterial = material, uvList = new List<VMUVPoint>() };
         for (int i = 0; i < xyz.Length; i += 3)
         {
             face.vertices.Add(new Point3D(xyz[i], xyz[i + 1], xyz[i + 2]));
+            face.uvList.Add(new VMUVPoint((float)xyz[i], (float)xyz[i + 1]));
             face.indices.Add(i / 3);
             face.normals.Add(new Point3D(0, 0, 1));
         }
@@ -48,9 +49,10 @@ public class VertexModelTests
 
             Assert.Equal(new[] { new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(0, 1, 0), new Point3D(1, 1, 0) }, shared.vertices);
             Assert.Equal(new[] { 0, 1, 2, 1, 3, 2 }, shared.indices);
+            Assert.Equal(new[] { 0f, 1f, 0f, 1f }, shared.uvList.Select(uv => uv.U));
             Assert.Same(material, shared.faceMaterial);
             Assert.Equal(normals ? 1 : 0, shared.normals.Count);
-            Assert.Equal(normals ? Enumerable.Repeat(0, 9) : new int[0], shared.normalIndices);
+            Assert.Equal(normals ? Enumerable.Repeat(0, 6) : new int[0], shared.normalIndices);
         }
         finally { settings.Normals = saved; }
     }
@@ -139,5 +141,6 @@ public class VertexModelTests
 
         Assert.Equal(new[] { new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(0, 1, 0), new Point3D(1, 1, 0) }, shared.vertices);
         Assert.Equal(new[] { 0, 1, 2, 1, 3, 2 }, shared.indices);
+        Assert.Equal(new[] { 0f, 1f, 0f, 1f }, shared.uvList.Select(uv => uv.U));
     }
 }

@@ -42,6 +42,9 @@ namespace CalneRia
 
             returnFace.faceMaterial = iFace.faceMaterial;
 
+            if (iFace.uvList != null)
+                returnFace.uvList = new List<VMUVPoint>();
+
             //Iterate vertices 3 at a time to get faces
             for (int ind0 = 0; ind0 < iFace.vertices.Count; ind0 += 3)
             {
@@ -73,6 +76,9 @@ namespace CalneRia
                 if (vertexDict.ContainsKey(finalVerticesList[oldIndex]) == false)
                 {
                     vertexDict.Add(finalVerticesList[oldIndex], ind);
+                    //Keep uv coordinates of the shared vertex
+                    if (returnFace.uvList != null)
+                        returnFace.uvList.Add(iFace.uvList[oldIndex]);
                     if (oldIndex != ind)
                     {
                         oldToNewIndex.Add(oldIndex, ind);
@@ -183,8 +189,14 @@ namespace CalneRia
                     returnFace.normals.Add(new Point3D(finalNormal.Key.x, finalNormal.Key.y, finalNormal.Key.z));
                 }
 
+                int triangleIndex = 0;
                 foreach (var indice in normalFaceIndices)
                 {
+                    //Skip normals of removed degenerate triangles
+                    VMCommonUtils.tridata triangle = faceIndices[triangleIndex++];
+                    if (triangle.v[0] == triangle.v[1] || triangle.v[1] == triangle.v[2] || triangle.v[2] == triangle.v[0])
+                        continue;
+
                     returnFace.normalIndices.Add(indice.v[0]);
                     returnFace.normalIndices.Add(indice.v[1]);
                     returnFace.normalIndices.Add(indice.v[2]);

@@ -75,21 +75,21 @@ namespace ProductSettings
                 case "KILOMETERS":
                     return 1e-05;
                 case "DECIMETERS":
-                    return 0.01;
+                    return 0.1;
                 case "THOUSEC":
-                    return 393700.79;
+                    return 393.70079;
                 case "NANOMETERS":
-                    return 10000d;
+                    return 10000000d;
                 case "MILES":
                     return 6.213e-06;
                 case "MICROMETERS":
-                    return 10d;
+                    return 10000d;
                 case "MILIMITERS":
-                    return 393.70078;
+                    return 10d;
                 case "YARD":
                     return 0.0109361;
                 case "METERS":
-                    break;
+                    return 0.01;
             }
             return 1d;
         }

@@ -84,6 +84,8 @@ namespace CalneRia
             var hmi = new Dictionary<Vertex, int>(new VertexComparer());
             var dic = new Dictionary<int, int>();
             int index = 0;
+            if (face.uvList != null)
+                result.uvList = new List<VMUVPoint>();
             for (int tri = 0; tri < face.vertices.Count;)
             {
                 sameCheckVertices.Add(new Vertex((float)face.vertices[tri].X, (float)face.vertices[tri].Y, (float)face.vertices[tri].Z));
@@ -105,6 +107,8 @@ namespace CalneRia
                 if (!hmi.ContainsKey(sameCheckVertices[i]))
                 {
                     hmi.Add(sameCheckVertices[i], index);
+                    if (result.uvList != null)
+                        result.uvList.Add(face.uvList[i]);
                     dic.Add(i, index);
                     index++;
                     continue;
