@@ -20,17 +20,17 @@ namespace CalneRia
             public float Z;
             [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
 
-            public Vertex(float a, float b, float g)
+            public Vertex(float x, float y, float z)
             {
-                X = a;
-                Y = b;
-                Z = g;
+                X = x;
+                Y = y;
+                Z = z;
             }
         }
         class Triangle
         {
 
-            public object Indices;
+            public int[] Indices;
             [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
 
             private Vertex Cross(Vertex a, Vertex b)
@@ -65,9 +65,9 @@ namespace CalneRia
 
 
         [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-        private static bool AreEqual(object a, object b)
+        private static bool AreEqual(Vertex a, Vertex b)
         {
-            if (((Vertex)a).X == ((Vertex)b).X && ((Vertex)a).Y == ((Vertex)b).Y && ((Vertex)a).Z == ((Vertex)b).Z)
+            if (a.X == b.X && a.Y == b.Y && a.Z == b.Z)
             {
                 return true;
             }
@@ -78,11 +78,10 @@ namespace CalneRia
         public static VMFace shareFace_Map(VMFace face)
         {
             var result = new VMFace();
-            var dstVertices = new List<Point3D>();
-            var triVertices = new List<MergeData.Triangle>();
+            var triangles = new List<Triangle>();
             var sameCheckVertices = new List<Vertex>();
-            var hmi = new Dictionary<Vertex, int>(new VertexComparer());
-            var dic = new Dictionary<int, int>();
+            var vertexDict = new Dictionary<Vertex, int>(new VertexComparer());
+            var oldToNewIndex = new Dictionary<int, int>();
             int index = 0;
             if (face.uvList != null)
                 result.uvList = new List<VMUVPoint>();
@@ -95,58 +94,57 @@ namespace CalneRia
             }
             for (int idx = 0; idx < face.indices.Count;)
             {
-                var tri1 = new Triangle();
-                ((int[])tri1.Indices)[0] = face.indices[idx];
-                ((int[])tri1.Indices)[1] = face.indices[idx + 1];
-                ((int[])tri1.Indices)[2] = face.indices[idx + 2];
-                triVertices.Add(tri1);
+                var triangle = new Triangle();
+                triangle.Indices[0] = face.indices[idx];
+                triangle.Indices[1] = face.indices[idx + 1];
+                triangle.Indices[2] = face.indices[idx + 2];
+                triangles.Add(triangle);
                 idx += 3;
             }
             for (int i = 0; i < sameCheckVertices.Count; i++)
             {
-                if (!hmi.ContainsKey(sameCheckVertices[i]))
+                if (!vertexDict.ContainsKey(sameCheckVertices[i]))
                 {
-                    hmi.Add(sameCheckVertices[i], index);
+                    vertexDict.Add(sameCheckVertices[i], index);
                     if (result.uvList != null)
                         result.uvList.Add(face.uvList[i]);
-                    dic.Add(i, index);
+                    oldToNewIndex.Add(i, index);
                     index++;
                     continue;
                 }
-                dic.Add(i, hmi[sameCheckVertices[i]]);
+                oldToNewIndex.Add(i, vertexDict[sameCheckVertices[i]]);
             }
-            foreach (var xxxx in triVertices)
+            foreach (var triangle in triangles)
             {
-                if (dic.ContainsKey(((int[])xxxx.Indices)[0]))
+                if (oldToNewIndex.ContainsKey(triangle.Indices[0]))
                 {
-                    dic.TryGetValue(((int[])xxxx.Indices)[0], out var mapped0);
-                    ((int[])xxxx.Indices)[0] = mapped0;
+                    oldToNewIndex.TryGetValue(triangle.Indices[0], out var mapped0);
+                    triangle.Indices[0] = mapped0;
                 }
-                if (dic.ContainsKey(((int[])xxxx.Indices)[1]))
+                if (oldToNewIndex.ContainsKey(triangle.Indices[1]))
                 {
-                    dic.TryGetValue(((int[])xxxx.Indices)[1], out var mapped1);
-                    ((int[])xxxx.Indices)[1] = mapped1;
+                    oldToNewIndex.TryGetValue(triangle.Indices[1], out var mapped1);
+                    triangle.Indices[1] = mapped1;
                 }
-                if (dic.ContainsKey(((int[])xxxx.Indices)[2]))
+                if (oldToNewIndex.ContainsKey(triangle.Indices[2]))
                 {
-                    dic.TryGetValue(((int[])xxxx.Indices)[2], out var mapped2);
-                    ((int[])xxxx.Indices)[2] = mapped2;
+                    oldToNewIndex.TryGetValue(triangle.Indices[2], out var mapped2);
+                    triangle.Indices[2] = mapped2;
                 }
             }
-            result.vertices = dstVertices;
-            foreach (var pair in hmi)
+            foreach (var pair in vertexDict)
             {
                 result.vertices.Add(new Point3D(pair.Key.X, pair.Key.Y, pair.Key.Z));
             }
-            foreach (var item in triVertices)
+            foreach (var item in triangles)
             {
-                if (((int[])item.Indices)[0] != ((int[])item.Indices)[1]
-                    && ((int[])item.Indices)[1] != ((int[])item.Indices)[2]
-                    && ((int[])item.Indices)[2] != ((int[])item.Indices)[0])
+                if (item.Indices[0] != item.Indices[1]
+                    && item.Indices[1] != item.Indices[2]
+                    && item.Indices[2] != item.Indices[0])
                 {
-                    result.indices.Add(((int[])item.Indices)[0]);
-                    result.indices.Add(((int[])item.Indices)[1]);
-                    result.indices.Add(((int[])item.Indices)[2]);
+                    result.indices.Add(item.Indices[0]);
+                    result.indices.Add(item.Indices[1]);
+                    result.indices.Add(item.Indices[2]);
                 }
             }
             result.faceMaterial = face.faceMaterial;
