@@ -69,9 +69,7 @@ namespace CalneRia
             double yl = this.Max.Y - this.Min.Y;
             double zl = this.Max.Z - this.Min.Z;
 
-            double val_XYZ = Math.Sqrt(xl*xl+yl*yl+zl*zl);
-
-            return Math.Round((float)val_XYZ, 5);
+            return Math.Round((float)Math.Sqrt(xl*xl+yl*yl+zl*zl), 5);
         }
 
         public Point3D Center()

@@ -161,12 +161,9 @@ namespace CalneRia
         /// <param name="ioPart"></param>
         public static void SharePartVerticesMap(ref VMPart ioPart)
         {
-            VMFace tempFace;
-
             for (int i = 0; i < ioPart.faceList.Count; i++)
             {
-                tempFace = VMFace.ShareFaceVerticeMap(ioPart.faceList[i]);
-                ioPart.faceList[i] = tempFace;
+                ioPart.faceList[i] = VMFace.ShareFaceVerticeMap(ioPart.faceList[i]);
             }
         }
 

@@ -403,8 +403,7 @@ namespace ProductSettings
             _SeparateObjChunkSize = 10.0;
             _Accuracy = 4;
             _ShowMessageBox = false;
-            int lod = 8;
-            _lod = lod;
+            _lod = 8;
 
             this._SeparateObjChunkSize = 10.0;
 

@@ -63,8 +63,7 @@ namespace ProductSettings
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static double getUnit()
         {
-            string st = (string) CommonSettings.getSettings.Unit;
-            switch (st)
+            switch (CommonSettings.getSettings.Unit)
             {
                 case "CENTIMITERS":
                     return 1d;
