@@ -405,8 +405,6 @@ namespace ProductSettings
             _ShowMessageBox = false;
             _lod = 8;
 
-            this._SeparateObjChunkSize = 10.0;
-
             _PdfBgColor = Color.FromArgb(255, 255, 255);
 
             _PdfLightType = "MACBETH";
