@@ -114,7 +114,7 @@ namespace CalneRia
             foreach (var triangle in faceIndices)
             {
                 //Degenerate triangle removal:
-                if (triangle.v[0] == triangle.v[1] || triangle.v[1] == triangle.v[2] || triangle.v[2] == triangle.v[0])
+                if (triangle.IsDegenerate())
                     continue;
 
                 //Create new triangle list
@@ -193,8 +193,7 @@ namespace CalneRia
                 foreach (var indice in normalFaceIndices)
                 {
                     //Skip normals of removed degenerate triangles
-                    VMCommonUtils.tridata triangle = faceIndices[triangleIndex++];
-                    if (triangle.v[0] == triangle.v[1] || triangle.v[1] == triangle.v[2] || triangle.v[2] == triangle.v[0])
+                    if (faceIndices[triangleIndex++].IsDegenerate())
                         continue;
 
                     returnFace.normalIndices.Add(indice.v[0]);

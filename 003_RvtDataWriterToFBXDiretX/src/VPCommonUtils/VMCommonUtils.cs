@@ -27,6 +27,14 @@ namespace VPCommonUtils
         public class tridata
         {
             public int[] v = new int[3];
+
+            /// <summary>
+            /// True when two of the indices are the same.
+            /// </summary>
+            public bool IsDegenerate()
+            {
+                return v[0] == v[1] || v[1] == v[2] || v[2] == v[0];
+            }
         }
 
         /// <summary>
